@@ -1,0 +1,12 @@
+namespace Melteto
+{
+    /// <summary>
+    /// Chooses the host set used by Config.
+    /// </summary>
+    public enum Environment
+    {
+        Dev,
+        Stage,
+        Prod
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using Android.App;
+using Android.Content;
+using Android.Util;
+using Android.Support.V4.App;
+
+using Android.OS;
+using Firebase.Messaging;
+
+using static Android.Support.V4.App.NotificationCompat;
+using AndroidApp = Android.App.Application;
+using Melteto.Android.Constants;
+using Newtonsoft.Json;
+using Melteto.Android.Models;
+
+
+namespace Melteto.Android.Services
+{
+    /// <summary>
+    /// Receives Firebase and GCM pushes. Requires data keys "message", holding JSON with Title and
+    /// Body, and "sendID". A missing key throws KeyNotFoundException.
+    /// </summary>
+    [Service(Enabled = true, Exported = false, Permission = "com.google.android.c2dm.permission.SEND", Name = "com.melteto.android.sdk.notificationservice")]
+    [IntentFilter(new[] {Intents.FirebaseMessagingEvent, Intents.GCMMessagingEvent})]
+    public class Notification : FirebaseMessagingService
+    {
+        public Notification()
+        {
+        }
+
+        public override void OnMessageReceived(RemoteMessage message)
+        {
+            string data = message.Data["message"];
+            MessageDTO messageData = JsonConvert.DeserializeObject<MessageDTO>(data);
+            
+            string title = messageData.Title;
+            string aMessage = messageData.Body;
+
+            // Convert.ToInt64 throws on non-numeric text.
+            long sendId = Convert.ToInt64(message.Data["sendID"]);
+            sendNotification(aMessage, title, sendId);
+        }
+
+        public void sendNotification(string messageBody, string messageTitle, long pushSendID)
+        {
+            // The intent is built to reach NotificationClickService with the send ID as an extra.
+            // The package category ties it to this app.
+            var intent = new Intent("android.intent.action.MAIN");
+			intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
+			intent.SetAction("com.melteto.intent.NOTIFICATION_CLICK");
+            intent.PutExtra("pushSendID", pushSendID);
+			intent.AddCategory(AndroidApp.Context.PackageName);
+            
+            // The send ID is used as both the request code and the notification ID, so each send
+            // gets its own notification. Convert.ToInt32 throws OverflowException for IDs above
+            // int.MaxValue.
+            int idInt = Convert.ToInt32(pushSendID);
+			var pendingIntent = PendingIntent.GetService(AndroidApp.Context, idInt, intent, PendingIntentFlags.OneShot);
+            
+            // When the channel ID is still empty, Android 8 and later will not show the
+            // notification.
+            string channelID = MeltetoClient.GetChannelID();
+			var notificationManager = NotificationManagerCompat.From(AndroidApp.Context);
+			var notificationBuilder = new NotificationCompat.Builder(AndroidApp.Context, channelID)
+									.SetSmallIcon(Convert.ToInt32(MeltetoClient.Instance.GetIcon()))
+									.SetContentTitle(messageTitle)
+									.SetContentText(messageBody)
+									.SetAutoCancel(true)
+									.SetPriority(NotificationCompat.PriorityHigh)
+						    		.SetContentIntent(pendingIntent)
+									.SetStyle(new NotificationCompat.BigTextStyle().BigText(messageBody));
+
+			var finalNotification = notificationBuilder.Build();
+			notificationManager.Notify(idInt, finalNotification);
+		}
+	}
+}
