@@ -6,7 +6,9 @@ namespace Melteto
     {
         /// <summary>
         /// Fixed at compile time; changing it switches both the authentication and the mobile
-        /// endpoints together.
+        /// endpoints together. The environment variables MELTETO_AUTHENTICATION_ENDPOINT and
+        /// MELTETO_MOBILE_ENDPOINT, when set and not empty, override each endpoint. Inside this
+        /// namespace Environment is this enum; the process environment is System.Environment.
         /// </summary>
         private static readonly Environment _environment = Environment.Prod;
 
@@ -14,6 +16,12 @@ namespace Melteto
         {
             get
             {
+                string setting = System.Environment.GetEnvironmentVariable("MELTETO_AUTHENTICATION_ENDPOINT");
+                if (!string.IsNullOrEmpty(setting))
+                {
+                    return setting;
+                }
+
                 switch (_environment)
                 {
                     case Environment.Prod: return "https://auth.vendor.example/oauth2/Token";
@@ -28,6 +36,12 @@ namespace Melteto
         {
             get
             {
+                string setting = System.Environment.GetEnvironmentVariable("MELTETO_MOBILE_ENDPOINT");
+                if (!string.IsNullOrEmpty(setting))
+                {
+                    return setting;
+                }
+
                 switch (_environment)
                 {
                     case Environment.Prod: return "https://mobilesdk.vendor.example/v1";

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Util;
 using Melteto.Android.Constants;
 
 namespace Melteto.Android.Services
@@ -13,6 +12,7 @@ namespace Melteto.Android.Services
     /// submissions, opens the app, and reports the click.
     /// </summary>
     [Service(Enabled = true, Exported = false, Name = "com.melteto.android.sdk.NotificationClickService")]
+    [IntentFilter(new[] { Intents.ReceiverEvent })]
     public class NotificationClickService : IntentService
     {
         protected override void OnHandleIntent(Intent intent)
