@@ -208,7 +208,7 @@ namespace Melteto
                 FirstName = firstName,
                 LastName = lastName,
                 PhoneNumber = phoneNumber == 0 ? (long?)null : phoneNumber,
-                Birthday = string.IsNullOrEmpty(birthday) ? (DateTime?)null : Convert.ToDateTime(birthday),
+                Birthday = DateTime.TryParse(birthday, out DateTime parsedBirthday) ? parsedBirthday : (DateTime?)null,
                 PostalCode = postalCode
             };
 

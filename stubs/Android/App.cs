@@ -36,18 +36,19 @@ namespace Android.App
         }
 
         /// <summary>
-        /// Delivers the intent as Android would: to the IntentService, in the loaded assemblies, whose
-        /// IntentFilter names the intent's action. With no such service the intent reaches nothing.
+        /// Delivers the intent as Android would: to the service that it names, or else to the
+        /// IntentService, in the loaded assemblies, with an IntentFilter that names the intent's action
+        /// and holds every category of the intent. With no such service the intent reaches nothing.
         /// </summary>
         public void Send()
         {
             var android = typeof(IntentService).Assembly.GetName().Name;
-            var service = AppDomain.CurrentDomain.GetAssemblies()
+            var service = Intent.Component ?? AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a.GetReferencedAssemblies().Any(r => r.Name == android))
                 .SelectMany(a => a.GetTypes())
                 .FirstOrDefault(t => typeof(IntentService).IsAssignableFrom(t) && !t.IsAbstract
                     && t.GetCustomAttributes(typeof(IntentFilterAttribute), false).Cast<IntentFilterAttribute>()
-                        .Any(f => f.Actions.Contains(Intent.Action)));
+                        .Any(f => f.Actions.Contains(Intent.Action) && Intent.Categories.All(f.Categories.Contains)));
             if (service != null)
             {
                 ((IntentService)Activator.CreateInstance(service)).HandleIntent(Intent);

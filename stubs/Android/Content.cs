@@ -59,7 +59,14 @@ namespace Android.Content
         public ActivityFlags Flags { get; private set; }
         public List<string> Categories { get; } = new List<string>();
         public string Package { get; internal set; }
+        public Type Component { get; private set; }
         public Bundle Extras { get; } = new Bundle();
+
+        public Intent SetClass(Context packageContext, Type type)
+        {
+            Component = type;
+            return this;
+        }
 
         public Intent SetFlags(ActivityFlags flags)
         {
@@ -100,6 +107,7 @@ namespace Android.Content
         }
 
         public string[] Actions { get; private set; }
+        public string[] Categories { get; set; } = new string[0];
     }
 
     /// <summary>

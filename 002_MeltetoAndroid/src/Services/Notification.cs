@@ -42,18 +42,18 @@ namespace Melteto.Android.Services
 
         public void sendNotification(string messageBody, string messageTitle, long pushSendID)
         {
-            // The intent is built to reach NotificationClickService with the send ID as an extra.
+            // The intent names NotificationClickService and carries the send ID as an extra.
             // The package category ties it to this app.
             var intent = new Intent("android.intent.action.MAIN");
 			intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
 			intent.SetAction("com.melteto.intent.NOTIFICATION_CLICK");
+			intent.SetClass(AndroidApp.Context, typeof(NotificationClickService));
             intent.PutExtra("pushSendID", pushSendID);
 			intent.AddCategory(AndroidApp.Context.PackageName);
             
             // The send ID is used as both the request code and the notification ID, so each send
-            // gets its own notification. Convert.ToInt32 throws OverflowException for IDs above
-            // int.MaxValue.
-            int idInt = Convert.ToInt32(pushSendID);
+            // gets its own notification. IDs above int.MaxValue keep their low 32 bits.
+            int idInt = unchecked((int)pushSendID);
 			var pendingIntent = PendingIntent.GetService(AndroidApp.Context, idInt, intent, PendingIntentFlags.OneShot);
             
             // When the channel ID is still empty, Android 8 and later will not show the
