@@ -46,9 +46,9 @@ namespace Melteto.Android.Services
             // The package category ties it to this app.
             var intent = new Intent("android.intent.action.MAIN");
 			intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
-			intent.SetAction("com.melteto.intent.NOTIFICATION_CLICK");
+			intent.SetAction(Intents.ReceiverEvent);
 			intent.SetClass(AndroidApp.Context, typeof(NotificationClickService));
-            intent.PutExtra("pushSendID", pushSendID);
+            intent.PutExtra(Variables.PushSendID, pushSendID);
 			intent.AddCategory(AndroidApp.Context.PackageName);
             
             // The send ID is used as both the request code and the notification ID, so each send
