@@ -25,8 +25,7 @@ namespace Melteto.Android
         /// </summary>
         public string GetHardwareID() 
         {
-            string id = Settings.Secure.GetString(Application.Context.ApplicationContext.ContentResolver, Settings.Secure.AndroidId);
-            return id;
+            return Settings.Secure.GetString(Application.Context.ApplicationContext.ContentResolver, Settings.Secure.AndroidId);
         }
 
         public string GetAppVersion()
@@ -115,8 +114,7 @@ namespace Melteto.Android
         public string GetDeviceToken()
         {
             var preferences = PreferenceManager.GetDefaultSharedPreferences(Application.Context.ApplicationContext);
-            var currentDeviceToken = preferences.GetString(PREF_DEVICE_TOKEN_KEY, null);
-            return currentDeviceToken;
+            return preferences.GetString(PREF_DEVICE_TOKEN_KEY, null);
         }
 
         /// <summary>
@@ -151,8 +149,7 @@ namespace Melteto.Android
         /// </summary>
         public string GetDeviceTokenFromProvider()
         {
-            var instance = FirebaseInstanceId.Instance;
-            return instance.Token;
+            return FirebaseInstanceId.Instance.Token;
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace Melteto
                 webClient.Encoding = Encoding.UTF8;
                 
                 // Throws on network or HTTP error status; callers must catch.
-                string responseContent = webClient.UploadString(Config.MobileEndpoint, content);
+                webClient.UploadString(Config.MobileEndpoint, content);
             }
         }
 

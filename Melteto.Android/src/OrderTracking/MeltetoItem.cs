@@ -12,11 +12,11 @@ namespace Melteto.Android.OrderTracking
         public string Sku { get; set; }
         public double Price { get; set; }
         public double DiscountedPrice { get; set; }
-        public System.Int32 DiscountType { get; set; }
+        public int DiscountType { get; set; }
         public string DiscountDescription { get; set; }
-        public System.Int32 Quantity { get; set; }
+        public int Quantity { get; set; }
         public double ItemTotal { get; set; }
-        public System.Int32 Status { get; set; }
+        public int Status { get; set; }
         public string ShippingMethod { get; set; }
         public string ShipDate { get; set; }
         public string TrackingNumber { get; set; }

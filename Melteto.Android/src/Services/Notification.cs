@@ -32,12 +32,9 @@ namespace Melteto.Android.Services
             string data = message.Data["message"];
             MessageDTO messageData = JsonConvert.DeserializeObject<MessageDTO>(data);
             
-            string title = messageData.Title;
-            string aMessage = messageData.Body;
-
             // Convert.ToInt64 throws on non-numeric text.
             long sendId = Convert.ToInt64(message.Data["sendID"]);
-            sendNotification(aMessage, title, sendId);
+            sendNotification(messageData.Body, messageData.Title, sendId);
         }
 
         public void sendNotification(string messageBody, string messageTitle, long pushSendID)
@@ -69,8 +66,7 @@ namespace Melteto.Android.Services
 						    		.SetContentIntent(pendingIntent)
 									.SetStyle(new NotificationCompat.BigTextStyle().BigText(messageBody));
 
-			var finalNotification = notificationBuilder.Build();
-			notificationManager.Notify(idInt, finalNotification);
+			notificationManager.Notify(idInt, notificationBuilder.Build());
 		}
 	}
 }

@@ -17,10 +17,9 @@ namespace Melteto.Android.Services
     {
         protected override void OnHandleIntent(Intent intent)
         {
-            long pushsendID = 0;
             // TryParse leaves 0 when the extra is not numeric. A missing extra throws on ToString
             // instead.
-            long.TryParse(intent.Extras.Get(Variables.PushSendID).ToString(), out pushsendID);
+            long.TryParse(intent.Extras.Get(Variables.PushSendID).ToString(), out long pushsendID);
 
             Guid trackingTokenUID = Guid.NewGuid();
             AndroidPlatformProvider provider = new AndroidPlatformProvider();
