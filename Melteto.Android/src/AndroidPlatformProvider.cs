@@ -6,6 +6,7 @@ using Android.Provider;
 using Android.Support.V4.App;
 using Firebase.Iid;
 using Melteto.Android;
+using Push.Models;
 
 namespace Melteto.Android
 {
@@ -40,8 +41,7 @@ namespace Melteto.Android
         /// </summary>
         public int GetOperatingSystem() 
         {
-            int os = 0;
-            return os;
+            return (int)AppEnumeration.OSTypeEnum.Android;
         }
 
         public string GetOperatingSystemVersion() 
@@ -90,8 +90,7 @@ namespace Melteto.Android
 
         public int GetPlatformType()
         {
-            int os = 0;
-            return os;
+            return (int)AppEnumeration.PlatformType.Android;
         }
 
         /// <summary>

@@ -11,111 +11,111 @@ namespace Melteto.Android
         /// </summary>
         public static int SegmentationActionUpdate() 
         {
-            return 0;
+            return (int)Melteto.Enums.SegmentationAction.Update;
         }
 
         public static int SegmentationActionOverwrite() 
         {
-            return 1;
+            return (int)Melteto.Enums.SegmentationAction.Overwrite;
         }
 
         /// <summary>
-        /// The discount type values run from 0 to 18, in steps of one. Changing a number changes
-        /// what is sent for existing callers.
+        /// The discount type values are the positions in Melteto.Enums.DiscountType, from 0 to 18.
+        /// Reordering that enum changes what is sent for existing callers.
         /// </summary>
         public static int DiscountTypeNotSet() 
         {
-            return 0;
+            return (int)Melteto.Enums.DiscountType.NotSet;
         }
 
         public static int DiscountTypePriceOverride() 
         {
-            return 1;
+            return (int)Melteto.Enums.DiscountType.PriceOverride;
         }
 
         public static int DiscountTypePriceRule()
         {
-            return 2;
+            return (int)Melteto.Enums.DiscountType.PriceRule;
         }
 
         public static int DiscountTypePromotion()
         {
-            return 3;
+            return (int)Melteto.Enums.DiscountType.Promotion;
         }
 
         public static int DiscountTypeSeniorCitizen()
         {
-            return 4;
+            return (int)Melteto.Enums.DiscountType.SeniorCitizen;
         }
 
         public static int DiscountTypeMarkdown()
         {
-            return 5;
+            return (int)Melteto.Enums.DiscountType.Markdown;
         }
 
         public static int DiscountTypeCoupon()
         {
-            return 6;
+            return (int)Melteto.Enums.DiscountType.Coupon;
         }
 
         public static int DiscountTypeQuantityDiscount()
         {
-            return 7;
+            return (int)Melteto.Enums.DiscountType.QuantityDiscount;
         }
 
         public static int DiscountTypeRebate()
         {
-            return 8;
+            return (int)Melteto.Enums.DiscountType.Rebate;
         }
 
         public static int DiscountTypeCashDiscount()
         {
-            return 9;
+            return (int)Melteto.Enums.DiscountType.CashDiscount;
         }
 
         public static int DiscountTypeTradeDiscount()
         {
-            return 10;
+            return (int)Melteto.Enums.DiscountType.TradeDiscount;
         }
 
         public static int DiscountTypeTradeInKind()
         {
-            return 11;
+            return (int)Melteto.Enums.DiscountType.TradeInKind;
         }
 
         public static int DiscountTypePromptPaymentDiscount()
         {
-            return 12;
+            return (int)Melteto.Enums.DiscountType.PromptPaymentDiscount;
         }
 
         public static int DiscountTypeGeneralDiscount()
         {
-            return 13;
+            return (int)Melteto.Enums.DiscountType.GeneralDiscount;
         }
 
         public static int DiscountTypeGiftVoucher()
         {
-            return 14;
+            return (int)Melteto.Enums.DiscountType.GiftVoucher;
         }
 
         public static int DiscountTypeFlexibleDiscount()
         {
-            return 15;
+            return (int)Melteto.Enums.DiscountType.FlexibleDiscount;
         }
 
         public static int DiscountTypeRewardProgram()
         {
-            return 16;
+            return (int)Melteto.Enums.DiscountType.RewardProgram;
         }
 
         public static int DiscountTypeManufacturerReward()
         {
-            return 17;
+            return (int)Melteto.Enums.DiscountType.ManufacturerReward;
         }
 
         public static int DiscountTypeCreditCardReward()
         {
-            return 18;
+            return (int)Melteto.Enums.DiscountType.CreditCardReward;
         }
 
         /// <summary>
@@ -124,67 +124,67 @@ namespace Melteto.Android
         /// </summary>
         public static int StatusNotSet()
         {
-            return 0;
+            return (int)Melteto.Enums.Status.NotSet;
         }
 
         public static int StatusMisc()
         {
-            return 1;
+            return (int)Melteto.Enums.Status.Misc;
         }
 
         public static int StatusPreOrder()
         {
-            return 2;
+            return (int)Melteto.Enums.Status.PreOrder;
         }
 
         public static int StatusBackOrder()
         {
-            return 3;
+            return (int)Melteto.Enums.Status.BackOrder;
         }
 
         public static int StatusPending()
         {
-            return 4;
+            return (int)Melteto.Enums.Status.Pending;
         }
 
         public static int StatusHold()
         {
-            return 5;
+            return (int)Melteto.Enums.Status.Hold;
         }
 
         public static int StatusProcessing()
         {
-            return 6;
+            return (int)Melteto.Enums.Status.Processing;
         }
 
         public static int StatusShipped()
         {
-            return 7;
+            return (int)Melteto.Enums.Status.Shipped;
         }
 
         public static int StatusCompleted()
         {
-            return 8;
+            return (int)Melteto.Enums.Status.Completed;
         }
 
         public static int StatusReturned()
         {
-            return 9;
+            return (int)Melteto.Enums.Status.Returned;
         }
 
         public static int StatusCanceled()
         {
-            return 10;
+            return (int)Melteto.Enums.Status.Canceled;
         }
 
         public static int StatusUnknown()
         {
-            return 11;
+            return (int)Melteto.Enums.Status.Unknown;
         }
 
         public static int StatusClosed()
         {
-            return 12;
+            return (int)Melteto.Enums.Status.Closed;
         }
     }
 }
